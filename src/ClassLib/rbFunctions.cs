@@ -1,0 +1,66 @@
+using System;
+using System.Web;
+using System.Security;
+using System.Web.Security;
+
+namespace SeltaTo.ClassLib
+{
+	/// <summary>
+	/// 实用性的功能集合类
+	/// </summary>
+	public class rbFunctions
+	{
+		public rbFunctions()
+		{
+		}
+
+		//将HTML元素装为字符串
+		public static string strEncode(String str)
+		{
+			str=str.Replace("&","&amp");
+			return str;
+		}
+
+		//将HTML元素装为字符串
+		public static System.Text.StringBuilder sblEncode(System.Text.StringBuilder sbl)
+		{
+			sbl.Replace("&","&amp");
+			return sbl;
+		}
+
+		//将HTML元素装为字符串
+		public static String strDncode(String str)
+		{
+			str=str.Replace("&","&amp");
+			return str;
+		}
+
+		//将HTML元素装为字符串
+		public static System.Text.StringBuilder sblDncode(System.Text.StringBuilder sbl)
+		{
+			sbl.Replace("&","&amp");
+			return sbl;
+		}
+		//MD5
+		public static string strMd5(string str)
+		{
+			str=FormsAuthentication.HashPasswordForStoringInConfigFile(str, "MD5");
+			return str;
+		}
+
+		//判断是否为数字
+		public static bool isNumeric(object str)
+		{
+			try
+			{
+				Decimal deci=System.Convert.ToDecimal(str);
+				return true;
+			}
+			catch
+			{
+				return false;
+			}
+	
+		}
+}
+}

@@ -1,0 +1,85 @@
+namespace SeltaTo.Manage
+{
+	using System;
+	using System.Data;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using SeltaTo.ClassLib;
+	/// <summary>
+	///		OrderManage 的摘要说明。
+	/// </summary>
+	public class OrderManage : System.Web.UI.Page
+	{
+		#region 实例
+
+		protected SeltaTo.ClassLib.rbOrder myOrder=new rbOrder();
+
+		#endregion
+
+		protected System.Web.UI.WebControls.DataGrid myData;
+		
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			if(Page.IsPostBack==false)
+			{
+				DataBase();
+				Page.DataBind();
+			}
+		}
+		
+		protected void DataBase()
+		{
+			System.Data.DataSet Ds=new System.Data.DataSet();
+
+			Ds=myOrder.SleAll();
+
+			myData.DataSource=Ds.Tables[0].DefaultView;
+			myData.DataBind();
+
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.myData.PageIndexChanged += new System.Web.UI.WebControls.DataGridPageChangedEventHandler(this.myData_PageIndexChanged);
+			this.myData.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.myData_DeleteCommand);
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void myData_PageIndexChanged(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
+		{
+			myData.CurrentPageIndex = e.NewPageIndex;
+			DataBase();
+		}
+
+		private void myData_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
+		{
+			if(myOrder.Del(System.Convert.ToString(myData.DataKeys[e.Item.ItemIndex]))==0)
+			{
+				DataBase();
+				Response.Write("<script>alert('操作成功！')</script>");
+			}
+			else
+			{
+				Response.Write("<script>alert('操作失败！')</script>");
+			}        
+		}
+
+	}
+}
