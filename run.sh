@@ -33,16 +33,16 @@ start() {
 		FRESH=1
 	fi
 	mariadbd --datadir="$RUN/mysql" --socket="$RUN/mysql.sock" --pid-file="$RUN/mysql.pid" \
-		--port=3306 --bind-address=127.0.0.1 --user=root --log-error="$RUN/logs/mariadb.log" &
+		--port=3316 --bind-address=127.0.0.1 --user=root --log-error="$RUN/logs/mariadb.log" &
 	PIDS+=($!)
-	wait_port 3306
+	wait_port 3316
 	if [ -n "$FRESH" ]; then
 		mariadb -S "$RUN/mysql.sock" -uroot < "$ROOT/db/RBShop.sql"
 		mariadb -S "$RUN/mysql.sock" -uroot -e "CREATE USER 'rbshop'@'127.0.0.1' IDENTIFIED BY 'rbshop'; GRANT ALL ON RBShop.* TO 'rbshop'@'127.0.0.1';"
 	fi
 	# SQL Server stand-in
 	dotnet "$RUN/tds/TdsServer.dll" --port 1433 \
-		--mysql "Server=127.0.0.1;Port=3306;Database=RBShop;User ID=rbshop;Password=rbshop" > "$RUN/logs/tds.log" 2>&1 &
+		--mysql "Server=127.0.0.1;Port=3316;Database=RBShop;User ID=rbshop;Password=rbshop" > "$RUN/logs/tds.log" 2>&1 &
 	PIDS+=($!)
 	wait_port 1433
 	# the site

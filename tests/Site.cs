@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
+using Xunit;
+
+// The tests share one started shop and its database: one class after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
