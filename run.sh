@@ -91,7 +91,13 @@ test)
 	start
 	dotnet build "$ROOT/tests/Tests.csproj" -nologo -v q -o "$ROOT/tests/out"
 	cd "$ROOT/tests/out"
-	mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll
+	set +e
+	mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll | tee "$RUN/logs/tests.log"
+	rc=${PIPESTATUS[0]}
+	set -e
+	read total errors failed skipped < <(sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$RUN/logs/tests.log" | tail -1)
+	echo "tests: $((total - failed - skipped)) passed, $((failed + errors)) failed"
+	exit $rc
 	;;
 *)
 	echo "usage: bash run.sh start|test" >&2; exit 2

@@ -161,8 +161,6 @@ CREATE TABLE RBBook (
   RBBookTime DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- One manager to start with: admin / admin (stored as the first 20 characters of the MD5 hex).
-INSERT INTO RBManager (RBManagerName, RBManagerPass) VALUES ('admin', LEFT(UPPER(MD5('admin')), 20));
 
 DELIMITER //
 

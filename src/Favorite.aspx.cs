@@ -2,6 +2,7 @@ namespace SeltaTo
 {
 	using System;
 	using System.Data;
+	using System.Collections;
 	using System.Web;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
@@ -42,7 +43,21 @@ namespace SeltaTo
 			if(Session["UserId"].ToString()==""||Session["UserIsView"].ToString()=="0")
 				Response.Redirect("User.aspx");
 			if(!Page.IsPostBack)
+			{
+				if(Request.QueryString["ProductId"] != null)
+					Add();//加入收藏夹
 				DataBase();
+			}
+		}
+
+		protected void Add()
+		{
+			ArrayList myList = new ArrayList();
+			myList.Add(int.Parse(Request.QueryString["ProductId"]));
+			myList.Add(Convert.ToInt32(Session["UserId"].ToString()));
+			myList.Add(System.DateTime.Now);
+			if(myFavorite.Add(myList) != 0)
+				Response.Write("<script>alert('操作失败！')</script>");
 		}
 
 		protected void DataBase()

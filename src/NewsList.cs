@@ -129,8 +129,8 @@ namespace SeltaTo
 			}
 			else
 			{
-				PageInfo+="<A href='Newslist.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+1+"'>首页</A>";
-				PageInfo+="<A href='Newslist.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+(nPage-1)+"'>上一页</A>";
+				PageInfo+="<A href='NewsList.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+1+"'>首页</A>";
+				PageInfo+="<A href='NewsList.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+(nPage-1)+"'>上一页</A>";
 			}
 
 			if(nPage==nPageCount||nPageCount==1)
@@ -140,8 +140,8 @@ namespace SeltaTo
 			}
 			else
 			{
-				PageInfo+="&nbsp;<A href='Newslist.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+(nPage+1)+"'>下一页</FONT></A> ";	
-				PageInfo+="<A href='Newslist.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+nPageCount+"'>尾页</FONT></A> ";
+				PageInfo+="&nbsp;<A href='NewsList.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+(nPage+1)+"'>下一页</FONT></A> ";	
+				PageInfo+="<A href='NewsList.aspx?ClassId="+Request.QueryString["ClassId"]+"&Page="+nPageCount+"'>尾页</FONT></A> ";
 			}
 		}
 

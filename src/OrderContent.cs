@@ -154,6 +154,7 @@ namespace SeltaTo
 			OrderId=OrderId.Replace("-","");
 			OrderId=OrderId.Replace(" ","");
 			OrderId=OrderId.Replace(":","");
+			OrderId=OrderId.Replace("/","");
 			OrderId=OrderId.Replace("PM","");
 			OrderId=OrderId.Replace("AM","");
 			OrderId=OrderId.Replace("上午","");

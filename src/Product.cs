@@ -60,7 +60,7 @@ namespace SeltaTo
 
 			myBigPic.ImageUrl= myProduct.rbProductBigPic ;
 
-			myShop1.Text="<a href='index.aspx' target='_blank'>"+myShopConfig.rbShopName.ToString()+"</a>    <a href='Book.aspx' target='_blank'>给销售商留言</a>    <a href='AboutUs.aspx' target='_blank'>商家详细资料</a>";
+			myShop1.Text="<a href='Index.aspx' target='_blank'>"+myShopConfig.rbShopName.ToString()+"</a>    <a href='Book.aspx' target='_blank'>给销售商留言</a>    <a href='AboutUs.aspx' target='_blank'>商家详细资料</a>";
 			myShop2.Text="<img src='images/level/level5.gif'>    <a href='Help.aspx?Help=pay' target='_blank'>商家付款方式</a>    <a href='AboutUs.aspx' target='_blank'>商家简介</a>";
 
 			myNum.Text=myProduct.rbProductStock+" "+myProduct.rbProductUnit+"  浏览次数"+myProduct.rbProductViewNum+"次    热卖中";

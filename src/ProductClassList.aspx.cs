@@ -126,8 +126,8 @@ namespace SeltaTo
 			}
 			else
 			{
-				this.PageInfo+="<A href='ProductClasslist.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+1+"'>首页</A>";
-				this.PageInfo+="&nbsp;<A href='ProductClasslist.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+(nPage-1)+"'>上一页</A>";
+				this.PageInfo+="<A href='ProductClassList.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+1+"'>首页</A>";
+				this.PageInfo+="&nbsp;<A href='ProductClassList.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+(nPage-1)+"'>上一页</A>";
 			}
 			if(nPage==nPageCount || nPageCount==1)
 			{
@@ -136,8 +136,8 @@ namespace SeltaTo
 			}
 			else
 			{
-				this.PageInfo+="&nbsp;<A href='ProductClasslist.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+(nPage+1)+"'>下一页</FONT></A> ";
-				this.PageInfo+="<A href='ProductClasslist.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+nPageCount+"'>尾页</FONT></A> ";
+				this.PageInfo+="&nbsp;<A href='ProductClassList.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+(nPage+1)+"'>下一页</FONT></A> ";
+				this.PageInfo+="<A href='ProductClassList.aspx?ClassId="+HttpUtility.UrlEncode(Request.QueryString["ClassId"]) +"&Page="+nPageCount+"'>尾页</FONT></A> ";
 			}
 		}
 

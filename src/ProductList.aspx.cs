@@ -127,8 +127,8 @@ namespace SeltaTo
 			}
 			else
 			{
-				this.PageInfo+="<A href='Productlist.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+1+"'>首页</A>";
-				this.PageInfo+="&nbsp;<A href='Productlist.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+(nPage-1)+"'>上一页</A>";
+				this.PageInfo+="<A href='ProductList.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+1+"'>首页</A>";
+				this.PageInfo+="&nbsp;<A href='ProductList.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+(nPage-1)+"'>上一页</A>";
 			}
 			if(nPage==nPageCount || nPageCount==1)
 			{
@@ -137,8 +137,8 @@ namespace SeltaTo
 			}
 			else
 			{
-				this.PageInfo+="&nbsp;<A href='Productlist.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+(nPage+1)+"'>下一页</FONT></A> ";
-				this.PageInfo+="<A href='Productlist.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+nPageCount+"'>尾页</FONT></A> ";
+				this.PageInfo+="&nbsp;<A href='ProductList.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+(nPage+1)+"'>下一页</FONT></A> ";
+				this.PageInfo+="<A href='ProductList.aspx?IsA="+HttpUtility.UrlEncode(Request.QueryString["IsA"]) +"&Page="+nPageCount+"'>尾页</FONT></A> ";
 			}
 		}
 	

@@ -132,7 +132,7 @@ namespace SeltaTo
 
 		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			Response.Redirect("index.aspx");
+			Response.Redirect("Index.aspx");
 		}
 
 		private void ImageButton2_Click(object sender, System.Web.UI.ImageClickEventArgs e)

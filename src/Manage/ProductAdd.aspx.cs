@@ -202,6 +202,7 @@ namespace SeltaTo.Manage
 					filename=filename.Replace("AM","");
 					filename=filename.Replace("上午","");
 					filename=filename.Replace("下午","");
+					filename=filename.Replace("/","");
 
 					filepath+=filename;
 
@@ -215,6 +216,7 @@ namespace SeltaTo.Manage
 					bigfilename=bigfilename.Replace("AM","");
 					bigfilename=bigfilename.Replace("上午","");
 					bigfilename=bigfilename.Replace("下午","");
+					bigfilename=bigfilename.Replace("/","");
 
 					bigfilepath+=bigfilename;
 
