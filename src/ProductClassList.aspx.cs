@@ -64,10 +64,10 @@ namespace SeltaTo
 				nPageCount=nRecCount/Record_Per_Page;
 			if(nRecCount%Record_Per_Page>0)
 				nPageCount++;
-			if(nPage<1)
-				nPage=1;
 			if(nPage>nPageCount)
 				nPage=nPageCount;
+			if(nPage<1)
+				nPage=1;
 			nStart=Record_Per_Page*(nPage-1);
 			nEnd=nStart+Record_Per_Page-1;
 			if(nEnd>nRecCount-1)
