@@ -156,6 +156,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EmptyNewsListSaysSoInsteadOfFailing()
+		{
+			var news = new rbNews();
+			foreach (System.Data.DataRow row in news.SleByClassId(1).Tables[0].Rows)
+				news.Del((int)row["RBNewsId"]);
+			Assert.Contains("暂无主题", new Site().Get("NewsList.aspx?ClassId=1"));
+		}
+
+		[Fact]
 		public void InfoPagesShowTheirTexts()
 		{
 			var titles = new Dictionary<string, string> { { "flow", "购物流程" }, { "send", "送货方式" }, { "pay", "支付手段" }, { "trade", "交易说明" }, { "cent", "积分奖励" }, { "vip", "VIP特惠" }, { "safety", "安全常识" }, { "serve", "售后服务" }, { "law", "法律声明" }, { "problem", "常见问题" } };
