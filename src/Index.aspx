@@ -4,7 +4,7 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <h1><%# myShopConfig.rbShopName %></h1>
-<a href="Index.aspx">首页</a> | <a href="ProductClass.aspx">商品分类</a> | <a href="ProductList.aspx?IsA=1">新品上架</a> | <a href="ProductList.aspx?IsA=2">热卖排行</a> | <a href="ProductList.aspx?IsA=3">特价促销</a> | <a href="NewsList.aspx?ClassId=0">商家新闻</a> | <a href="NewsList.aspx?ClassId=1">商品专题</a> | <a href="Shopping.aspx">购物车</a> | <a href="UserInfo.aspx">会员中心</a> | <a href="Book.aspx">留言本</a> | <a href="Friend.aspx">友情链接</a> | <a href="AboutUs.aspx">关于我们</a> | <a href="ContactUs.aspx">联系我们</a> | <a href="Help.aspx?Help=flow">帮助</a>
+<a href="Index.aspx">首页</a> | <a href="ProductClass.aspx">商品分类</a> | <a href="ProductList.aspx?IsA=1">新品上架</a> | <a href="ProductList.aspx?IsA=2">热卖排行</a> | <a href="ProductList.aspx?IsA=3">特价促销</a> | <a href="NewsList.aspx?ClassId=0">商家新闻</a> | <a href="NewsList.aspx?ClassId=1">商品专题</a> | <a href="Shopping.aspx?ProductId=0">购物车</a> | <a href="UserInfo.aspx">会员中心</a> | <a href="Book.aspx">留言本</a> | <a href="Friend.aspx">友情链接</a> | <a href="AboutUs.aspx">关于我们</a> | <a href="ContactUs.aspx">联系我们</a> | <a href="Help.aspx?Help=flow">帮助</a>
 <p><asp:ImageButton id="ImageButton1" runat="server" AlternateText="商品搜索" /></p>
 <h3>会员登录</h3>
 用户名：<input id="myUserName" type="text" runat="server" />

@@ -56,8 +56,10 @@ namespace SeltaTo
 					myList.Text=myList.Text + " >> <a class=mylinkwhite href='ProductClassList.aspx?ClassId="+myShopId[mx]+"'>"+myShop[mx]+"</a>";
 				}
 				myList.Text=myList.Text+" >> "+myShop[myShop.Length-2]+"";
+				myds=myProduct.SleByClassId(myShopClass.rbShopClassOrder);
 			}
-			myds=myProduct.SleAll();
+			else
+				myds=myProduct.SleAll();
 			nPage=Convert.ToInt32(Request.QueryString["Page"]);
 			nRecCount=myds.Tables[0].Rows.Count;
 			if(nRecCount>0)

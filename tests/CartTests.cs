@@ -127,7 +127,8 @@ namespace Tests
 			Assert.Equal(user + "|0|邮寄|货到付款|230|周末送" + tag, order.rbUserId + "|" + order.rbOrderStatus + "|" + order.rbOrderDeliver + "|" + order.rbOrderPayment + "|" + order.rbProductAllMoney + "|" + order.rbOrderInfo);
 			Assert.Equal(new[] { a + "|1|90", b + "|1|50", a + "|1|90" }, order.Detail(id.ToString()).Tables[0].Rows.Cast<DataRow>().Select(r => r["RBProductId"] + "|" + r["RBProductNum"] + "|" + r["RBProductPrice"]));
 			Assert.Empty(new rbTempStore().SleAll(user).Tables[0].Rows);
-			Assert.Equal("0", Label(site.Get("Shopping.aspx?ProductId=0"), "Num1"));
+			var cart = Regex.Match(site.Get("Index.aspx"), "href=\"([^\"]*)\">购物车<").Groups[1].Value;
+			Assert.Equal("0", Label(site.Get(cart), "Num1"));
 			order.Del(id.ToString());
 			new rbProduct().Del(a);
 			new rbProduct().Del(b);

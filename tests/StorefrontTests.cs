@@ -97,12 +97,15 @@ namespace Tests
 		[Fact]
 		public void CategoryPageShowsPathAndTwentyProductsAPage()
 		{
-			int parent = AddClass("数码" + Tag, 0, 0), child = AddClass("相机" + Tag, parent, 0);
+			int parent = AddClass("数码" + Tag, 0, 0), child = AddClass("相机" + Tag, parent, 0), other = AddClass("乐器" + Tag, 0, 0);
 			var now = DateTime.Now;
 			for (int i = 1; i <= 21; i++)
 				AddProduct("相机" + Tag + "-" + i, child, 0, 0, now.AddSeconds(i - 21));
+			AddProduct("吉他" + Tag, other, 0, 0, now.AddSeconds(1));
 			var site = new Site();
+			Assert.Contains(">相机" + Tag + "-21</A>", site.Get("ProductClassList.aspx?ClassId=" + parent));
 			var html = site.Get("ProductClassList.aspx?ClassId=" + child);
+			Assert.DoesNotContain(">吉他" + Tag + "</A>", html);
 			Assert.Contains(" >> <a class=mylinkwhite href='ProductClassList.aspx?ClassId=" + parent + "'>数码" + Tag + "</a> >> 相机" + Tag, html);
 			Assert.Contains(">相机" + Tag + "-21</A>", html);
 			Assert.DoesNotContain(">相机" + Tag + "-1</A>", html);
