@@ -50,6 +50,7 @@ start() {
 	PIDS+=($!)
 	wait_port 9000
 	cat > "$RUN/nginx.conf" <<CONF
+user $(id -un) $(id -gn);
 pid $RUN/nginx.pid;
 error_log $RUN/logs/nginx-error.log;
 events {}
