@@ -1,8 +1,6 @@
 -- RBShop on MariaDB: tables and the stored procedures the ClassLib calls.
 -- Load with: mariadb < db/RBShop.sql (drops and rebuilds the database each time).
--- Procedure parameters are positional, in the order the C# code adds them (see procedures.txt).
--- Passwords arrive as the MD5 hex from strMd5; the C# parameters are (N)VarChar(20), so the first
--- 20 characters are what is stored and compared (LEFT(..,20) keeps both sides the same).
+-- Procedure parameters are positional, in the order the C# code adds them.
 SET NAMES utf8mb4;
 DROP DATABASE IF EXISTS RBShop;
 CREATE DATABASE IF NOT EXISTS RBShop CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
@@ -178,8 +176,8 @@ CREATE PROCEDURE FriendDel(IN p_FriendId INT) DELETE FROM RBFriend WHERE RBFrien
 
 -- Managers
 CREATE PROCEDURE ManagerInfo(IN p_ManagerId INT) SELECT * FROM RBManager WHERE RBManagerId = p_ManagerId//
-CREATE PROCEDURE ManagerLogin(IN p_Name VARCHAR(50), IN p_Pass VARCHAR(100)) SELECT RBManagerId, RBManagerName FROM RBManager WHERE RBManagerName = p_Name AND RBManagerPass = LEFT(p_Pass, 20)//
-CREATE PROCEDURE ManagerUp(IN p_ManagerId INT, IN p_Name VARCHAR(50), IN p_Pass VARCHAR(100)) UPDATE RBManager SET RBManagerName = p_Name, RBManagerPass = LEFT(p_Pass, 20) WHERE RBManagerId = p_ManagerId//
+CREATE PROCEDURE ManagerLogin(IN p_Name VARCHAR(50), IN p_Pass VARCHAR(100)) SELECT RBManagerId, RBManagerName FROM RBManager WHERE RBManagerName = p_Name AND RBManagerPass = p_Pass//
+CREATE PROCEDURE ManagerUp(IN p_ManagerId INT, IN p_Name VARCHAR(50), IN p_Pass VARCHAR(100)) UPDATE RBManager SET RBManagerName = p_Name, RBManagerPass = p_Pass WHERE RBManagerId = p_ManagerId//
 
 -- News (class 0 shop news, 1 articles)
 CREATE PROCEDURE NewsSleById(IN p_NewsId INT) SELECT * FROM RBNews WHERE RBNewsId = p_NewsId//
@@ -218,12 +216,8 @@ CREATE PROCEDURE ProductSleByShopId_IsHots(IN p_ShopId INT) SELECT * FROM RBProd
 CREATE PROCEDURE ProductSleByShopId_IsSpe(IN p_ShopId INT) SELECT * FROM RBProduct WHERE RBShopId = p_ShopId AND RBProductIsSpe = 1 ORDER BY RBProductAddTime DESC, RBProductId DESC//
 CREATE PROCEDURE ProductSleALL() SELECT * FROM RBProduct ORDER BY RBProductAddTime DESC, RBProductId DESC//
 -- p_Order is a category's id path (RBShopClassOrder, e.g. '1|5|'): the products of that category
--- and of every category whose path starts with it. A trailing '|' is optional ('1|5' works too).
-CREATE PROCEDURE ProductSleByClassId(IN p_Order VARCHAR(255))
-BEGIN
-  DECLARE q VARCHAR(255) DEFAULT TRIM(TRAILING '|' FROM IFNULL(p_Order, ''));
-  SELECT p.* FROM RBProduct p JOIN RBShopClass c ON c.RBShopClassId = p.RBProductClassId WHERE q <> '' AND (c.RBShopClassOrder = q OR c.RBShopClassOrder LIKE CONCAT(REPLACE(REPLACE(REPLACE(q, '\\', '\\\\'), '%', '\\%'), '_', '\\_'), '|%')) ORDER BY p.RBProductAddTime DESC, p.RBProductId DESC;
-END//
+-- and of every category whose path starts with it.
+CREATE PROCEDURE ProductSleByClassId(IN p_Order VARCHAR(255)) SELECT p.* FROM RBProduct p JOIN RBShopClass c ON c.RBShopClassId = p.RBProductClassId WHERE c.RBShopClassOrder LIKE CONCAT(p_Order, '%') ORDER BY p.RBProductAddTime DESC, p.RBProductId DESC//
 CREATE PROCEDURE ProductSleByShopId_IsANew() SELECT * FROM RBProduct WHERE RBProductIsANew = 1 ORDER BY RBProductAddTime DESC, RBProductId DESC//
 CREATE PROCEDURE ProductSleByShopId_IsAHots() SELECT * FROM RBProduct WHERE RBProductIsAHots = 1 ORDER BY RBProductAddTime DESC, RBProductId DESC//
 CREATE PROCEDURE ProductSleByShopId_IsASpe() SELECT * FROM RBProduct WHERE RBProductIsASpe = 1 ORDER BY RBProductAddTime DESC, RBProductId DESC//
@@ -231,8 +225,7 @@ CREATE PROCEDURE ProductSleByShopId_IsANew12() SELECT * FROM RBProduct WHERE RBP
 CREATE PROCEDURE ProductSleByShopId_IsAHots12() SELECT * FROM RBProduct WHERE RBProductIsAHots = 1 ORDER BY RBProductAddTime DESC, RBProductId DESC LIMIT 12//
 CREATE PROCEDURE ProductSleByShopId_IsASpe12() SELECT * FROM RBProduct WHERE RBProductIsASpe = 1 ORDER BY RBProductAddTime DESC, RBProductId DESC LIMIT 12//
 CREATE PROCEDURE ProductSleTop20() SELECT * FROM RBProduct ORDER BY RBProductSell DESC, RBProductId DESC LIMIT 20//
--- the shop id comes as VarChar(20); anything not a whole number is stored as 0
-CREATE PROCEDURE ProductAdd(IN p_ClassId INT, IN p_ShopId VARCHAR(20), IN p_Name VARCHAR(100), IN p_Cards VARCHAR(100), IN p_Unit VARCHAR(50), IN p_Price INT, IN p_UserPrice INT, IN p_VipPrice INT, IN p_Info MEDIUMTEXT, IN p_Pic VARCHAR(100), IN p_BigPic VARCHAR(100), IN p_Stock INT, IN p_Sell INT, IN p_IsNew INT, IN p_IsSpe INT, IN p_IsHots INT, IN p_IsANew INT, IN p_IsASpe INT, IN p_IsAHots INT, IN p_Time DATETIME) INSERT INTO RBProduct (RBProductClassId, RBShopId, RBProductName, RBProductCards, RBProductUnit, RBProductPrice, RBProductUserPrice, RBProductVipPrice, RBProductInfo, RBProductPic, RBProductBigPic, RBProductStock, RBProductSell, RBProductIsNew, RBProductIsSpe, RBProductIsHots, RBProductIsANew, RBProductIsASpe, RBProductIsAHots, RBProductAddTime) VALUES (p_ClassId, IF(TRIM(p_ShopId) REGEXP '^-?[0-9]{1,9}$', TRIM(p_ShopId), 0), p_Name, p_Cards, p_Unit, p_Price, p_UserPrice, p_VipPrice, p_Info, p_Pic, p_BigPic, p_Stock, p_Sell, p_IsNew, p_IsSpe, p_IsHots, p_IsANew, p_IsASpe, p_IsAHots, p_Time)//
+CREATE PROCEDURE ProductAdd(IN p_ClassId INT, IN p_ShopId VARCHAR(20), IN p_Name VARCHAR(100), IN p_Cards VARCHAR(100), IN p_Unit VARCHAR(50), IN p_Price INT, IN p_UserPrice INT, IN p_VipPrice INT, IN p_Info MEDIUMTEXT, IN p_Pic VARCHAR(100), IN p_BigPic VARCHAR(100), IN p_Stock INT, IN p_Sell INT, IN p_IsNew INT, IN p_IsSpe INT, IN p_IsHots INT, IN p_IsANew INT, IN p_IsASpe INT, IN p_IsAHots INT, IN p_Time DATETIME) INSERT INTO RBProduct (RBProductClassId, RBShopId, RBProductName, RBProductCards, RBProductUnit, RBProductPrice, RBProductUserPrice, RBProductVipPrice, RBProductInfo, RBProductPic, RBProductBigPic, RBProductStock, RBProductSell, RBProductIsNew, RBProductIsSpe, RBProductIsHots, RBProductIsANew, RBProductIsASpe, RBProductIsAHots, RBProductAddTime) VALUES (p_ClassId, p_ShopId, p_Name, p_Cards, p_Unit, p_Price, p_UserPrice, p_VipPrice, p_Info, p_Pic, p_BigPic, p_Stock, p_Sell, p_IsNew, p_IsSpe, p_IsHots, p_IsANew, p_IsASpe, p_IsAHots, p_Time)//
 CREATE PROCEDURE ProductDel(IN p_ProductId INT) DELETE FROM RBProduct WHERE RBProductId = p_ProductId//
 
 -- Reviews
@@ -264,14 +257,14 @@ CREATE PROCEDURE UserSleAllVip() SELECT * FROM RBUser WHERE RBUserIsVip = 1 ORDE
 CREATE PROCEDURE UserSleTop20() SELECT * FROM RBUser ORDER BY RBUserLastLoginTime DESC, RBUserId DESC LIMIT 20//
 CREATE PROCEDURE OrderMoneyByUId(IN p_UserId INT) SELECT CAST(IFNULL(SUM(RBProductAllMoney), 0) AS SIGNED) AS OrderMoney FROM RBOrder WHERE RBUserId = p_UserId//
 CREATE PROCEDURE FavoriteCountByUId(IN p_UserId INT) SELECT COUNT(*) AS FavoriteCount FROM RBFavorite WHERE RBUserId = p_UserId//
-CREATE PROCEDURE UserSleByNAP(IN p_Name VARCHAR(50), IN p_Pass VARCHAR(100)) SELECT * FROM RBUser WHERE RBUserName = p_Name AND RBUserPass = LEFT(p_Pass, 20)//
+CREATE PROCEDURE UserSleByNAP(IN p_Name VARCHAR(50), IN p_Pass VARCHAR(100)) SELECT * FROM RBUser WHERE RBUserName = p_Name AND RBUserPass = p_Pass//
 -- a new member is active (IsView 1), not VIP, with no points, no R coins and no logins yet
-CREATE PROCEDURE UserAdd(IN p_Name VARCHAR(20), IN p_Pass VARCHAR(100), IN p_Email VARCHAR(100), IN p_RealName VARCHAR(20), IN p_Idcard VARCHAR(100), IN p_Address VARCHAR(100), IN p_Mail VARCHAR(6), IN p_Tell VARCHAR(20), IN p_QQ VARCHAR(20), IN p_Fax VARCHAR(20), IN p_Sex VARCHAR(4), IN p_Kind VARCHAR(20), IN p_LoginTime DATETIME, IN p_LastLoginTime DATETIME) INSERT INTO RBUser (RBUserName, RBUserPass, RBUserEmail, RBUserRealName, RBUserIdcard, RBUserAddress, RBUserMail, RBUserTell, RBUserQQ, RBUserFax, RBUserSex, RBUserKind, RBUserCent, RBUserRb, RBUserIsVip, RBUserIsView, RBUserLoginTimes, RBUserLoginTime, RBUserLastLoginTime) VALUES (p_Name, LEFT(p_Pass, 20), p_Email, p_RealName, p_Idcard, p_Address, p_Mail, p_Tell, p_QQ, p_Fax, p_Sex, p_Kind, 0, 0, 0, 1, 0, p_LoginTime, p_LastLoginTime)//
+CREATE PROCEDURE UserAdd(IN p_Name VARCHAR(20), IN p_Pass VARCHAR(100), IN p_Email VARCHAR(100), IN p_RealName VARCHAR(20), IN p_Idcard VARCHAR(100), IN p_Address VARCHAR(100), IN p_Mail VARCHAR(6), IN p_Tell VARCHAR(20), IN p_QQ VARCHAR(20), IN p_Fax VARCHAR(20), IN p_Sex VARCHAR(4), IN p_Kind VARCHAR(20), IN p_LoginTime DATETIME, IN p_LastLoginTime DATETIME) INSERT INTO RBUser (RBUserName, RBUserPass, RBUserEmail, RBUserRealName, RBUserIdcard, RBUserAddress, RBUserMail, RBUserTell, RBUserQQ, RBUserFax, RBUserSex, RBUserKind, RBUserCent, RBUserRb, RBUserIsVip, RBUserIsView, RBUserLoginTimes, RBUserLoginTime, RBUserLastLoginTime) VALUES (p_Name, p_Pass, p_Email, p_RealName, p_Idcard, p_Address, p_Mail, p_Tell, p_QQ, p_Fax, p_Sex, p_Kind, 0, 0, 0, 1, 0, p_LoginTime, p_LastLoginTime)//
 CREATE PROCEDURE UserUpLastLoginTime(IN p_UserId INT, IN p_Time DATETIME) UPDATE RBUser SET RBUserLastLoginTime = p_Time WHERE RBUserId = p_UserId//
 CREATE PROCEDURE UserUpCent(IN p_UserId INT, IN p_Cent INT) UPDATE RBUser SET RBUserCent = RBUserCent + p_Cent WHERE RBUserId = p_UserId//
 CREATE PROCEDURE UserUpInfo(IN p_UserId INT, IN p_Email VARCHAR(100), IN p_RealName VARCHAR(20), IN p_Idcard VARCHAR(100), IN p_Address VARCHAR(100), IN p_Mail VARCHAR(6), IN p_Tell VARCHAR(20), IN p_QQ VARCHAR(20), IN p_Sex VARCHAR(4), IN p_Fax VARCHAR(20)) UPDATE RBUser SET RBUserEmail = p_Email, RBUserRealName = p_RealName, RBUserIdcard = p_Idcard, RBUserAddress = p_Address, RBUserMail = p_Mail, RBUserTell = p_Tell, RBUserQQ = p_QQ, RBUserSex = p_Sex, RBUserFax = p_Fax WHERE RBUserId = p_UserId//
 CREATE PROCEDURE UserUpLoginTimes(IN p_UserId INT) UPDATE RBUser SET RBUserLoginTimes = RBUserLoginTimes + 1 WHERE RBUserId = p_UserId//
-CREATE PROCEDURE UserUpPass(IN p_UserId INT, IN p_Pass VARCHAR(100)) UPDATE RBUser SET RBUserPass = LEFT(p_Pass, 20) WHERE RBUserId = p_UserId//
+CREATE PROCEDURE UserUpPass(IN p_UserId INT, IN p_Pass VARCHAR(100)) UPDATE RBUser SET RBUserPass = p_Pass WHERE RBUserId = p_UserId//
 CREATE PROCEDURE UserUpRb(IN p_UserId INT, IN p_Rb INT) UPDATE RBUser SET RBUserRb = RBUserRb + p_Rb WHERE RBUserId = p_UserId//
 CREATE PROCEDURE UserUpView(IN p_UserId INT, IN p_IsView INT) UPDATE RBUser SET RBUserIsView = p_IsView WHERE RBUserId = p_UserId//
 CREATE PROCEDURE UserUpVip(IN p_UserId INT, IN p_IsVip INT) UPDATE RBUser SET RBUserIsVip = p_IsVip WHERE RBUserId = p_UserId//

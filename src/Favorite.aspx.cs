@@ -44,7 +44,7 @@ namespace SeltaTo
 				Response.Redirect("User.aspx");
 			if(!Page.IsPostBack)
 			{
-				if(Request.QueryString["ProductId"] != null)
+				if(Request.QueryString["ProductId"]!=null)
 					Add();//加入收藏夹
 				DataBase();
 			}
@@ -56,7 +56,7 @@ namespace SeltaTo
 			myList.Add(int.Parse(Request.QueryString["ProductId"]));
 			myList.Add(Convert.ToInt32(Session["UserId"].ToString()));
 			myList.Add(System.DateTime.Now);
-			if(myFavorite.Add(myList) != 0)
+			if(myFavorite.Add(myList)!=0)
 				Response.Write("<script>alert('操作失败！')</script>");
 		}
 

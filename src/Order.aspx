@@ -4,7 +4,7 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <asp:HyperLink id="myhome" runat="server" /> &gt; 收银台
-<p>收货人：<%# Server.HtmlEncode(myUser.rbUserRealName) %>（<%# Server.HtmlEncode(myUser.rbUserName) %>） 地址：<%# Server.HtmlEncode(myUser.rbUserAddress) %> 邮编：<%# Server.HtmlEncode(myUser.rbUserMail) %> 电话：<%# Server.HtmlEncode(myUser.rbUserTell) %></p>
+<p>收货人：<%# myUser.rbUserRealName %>（<%# myUser.rbUserName %>） 地址：<%# myUser.rbUserAddress %> 邮编：<%# myUser.rbUserMail %> 电话：<%# myUser.rbUserTell %></p>
 <asp:DataGrid id="myData" runat="server" AutoGenerateColumns="False">
 <Columns>
 <asp:BoundColumn HeaderText="商品名称" DataField="RBProductName" />

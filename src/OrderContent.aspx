@@ -6,7 +6,7 @@
 <asp:HyperLink id="myhome" runat="server" /> &gt; 填写订单
 <asp:Panel id="Content1" runat="server">
 <table id="TABLE3" runat="server">
-<tr><td>收货人：<%# Server.HtmlEncode(myUser.rbUserRealName) %>（<%# Server.HtmlEncode(myUser.rbUserName) %>） 地址：<%# Server.HtmlEncode(myUser.rbUserAddress) %> 邮编：<%# Server.HtmlEncode(myUser.rbUserMail) %> 电话：<%# Server.HtmlEncode(myUser.rbUserTell) %></td></tr>
+<tr><td>收货人：<%# myUser.rbUserRealName %>（<%# myUser.rbUserName %>） 地址：<%# myUser.rbUserAddress %> 邮编：<%# myUser.rbUserMail %> 电话：<%# myUser.rbUserTell %></td></tr>
 </table>
 <table id="TABLE4" runat="server">
 <tr><td>送货方式</td><td><asp:DropDownList id="myDeliver" runat="server">
@@ -18,7 +18,7 @@
 <asp:ListItem Value="邮局汇款">邮局汇款</asp:ListItem>
 <asp:ListItem Value="货到付款">货到付款</asp:ListItem>
 </asp:DropDownList></td></tr>
-<tr><td>备注</td><td><asp:TextBox id="myInfo" runat="server" TextMode="MultiLine" MaxLength="200" /></td></tr>
+<tr><td>备注</td><td><asp:TextBox id="myInfo" runat="server" TextMode="MultiLine" /></td></tr>
 </table>
 <asp:Button id="Button1" runat="server" Text="返回收银台" />
 <asp:Button id="Button2" runat="server" Text="下一步" />

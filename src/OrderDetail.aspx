@@ -4,8 +4,8 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <a href="<%# myShopConfig.rbShopUrl %>"><%# myShopConfig.rbShopName %></a> &gt; <a href="UserOrder.aspx">我的订单</a> &gt; 订单详情
-<p>订单号：<%# myOrder.rbOrderId %> 会员：<%# Server.HtmlEncode(myUser.rbUserName) %> 下单时间：<%# myOrder.rbOrderTime %></p>
-<p>送货方式：<%# Server.HtmlEncode(myOrder.rbOrderDeliver) %> 支付方式：<%# Server.HtmlEncode(myOrder.rbOrderPayment) %> 备注：<%# Server.HtmlEncode(myOrder.rbOrderInfo) %></p>
+<p>订单号：<%# myOrder.rbOrderId %> 会员：<%# myUser.rbUserName %> 下单时间：<%# myOrder.rbOrderTime %></p>
+<p>送货方式：<%# myOrder.rbOrderDeliver %> 支付方式：<%# myOrder.rbOrderPayment %> 备注：<%# myOrder.rbOrderInfo %></p>
 <asp:DataGrid id="myData" runat="server" AutoGenerateColumns="False">
 <Columns>
 <asp:BoundColumn HeaderText="商品名称" DataField="RBProductName" />

@@ -4,7 +4,7 @@
 <body>
 <form id="Form1" method="post" runat="server">
 <asp:HyperLink id="myhome" runat="server" /> &gt; 购物车
-<p>会员：<%# Server.HtmlEncode(myUser.rbUserName) %></p>
+<p>会员：<%# myUser.rbUserName %></p>
 <asp:DataGrid id="myData" runat="server" AutoGenerateColumns="False" DataKeyField="RBTempStoreId">
 <Columns>
 <asp:HyperLinkColumn HeaderText="商品名称" DataTextField="RBProductName" DataNavigateUrlField="RBProductId" DataNavigateUrlFormatString="Product.aspx?ProductId={0}" />

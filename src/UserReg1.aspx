@@ -6,7 +6,7 @@
 <asp:HyperLink id="myhome" runat="server" /> &gt; 会员注册
 <asp:ValidationSummary id="ValidationSummary1" runat="server" HeaderText="请检查以下内容：" />
 <table>
-<tr><td>用户名：</td><td><asp:TextBox id="myName" runat="server" MaxLength="20" />*
+<tr><td>用户名：</td><td><asp:TextBox id="myName" runat="server" />*
 <asp:RequiredFieldValidator id="myNameR" runat="server" ControlToValidate="myName" ErrorMessage="请填写用户名">*</asp:RequiredFieldValidator></td></tr>
 <tr><td>密码：</td><td><asp:TextBox id="myPass" runat="server" TextMode="Password" />*
 <asp:RequiredFieldValidator id="myPassR" runat="server" ControlToValidate="myPass" ErrorMessage="请填写密码">*</asp:RequiredFieldValidator></td></tr>
@@ -25,7 +25,7 @@
 <tr><td>身份证号：</td><td><asp:TextBox id="myIdcard" runat="server" /></td></tr>
 <tr><td>地址：</td><td><asp:TextBox id="myAddress" runat="server" />*
 <asp:RequiredFieldValidator id="myAddressR" runat="server" ControlToValidate="myAddress" ErrorMessage="请填写地址">*</asp:RequiredFieldValidator></td></tr>
-<tr><td>邮编：</td><td><asp:TextBox id="myMail" runat="server" MaxLength="6" />*
+<tr><td>邮编：</td><td><asp:TextBox id="myMail" runat="server" />*
 <asp:RequiredFieldValidator id="myMailR" runat="server" ControlToValidate="myMail" ErrorMessage="请填写邮编">*</asp:RequiredFieldValidator></td></tr>
 <tr><td>电话：</td><td><asp:TextBox id="myTell" runat="server" />*
 <asp:RequiredFieldValidator id="myTellR" runat="server" ControlToValidate="myTell" ErrorMessage="请填写电话">*</asp:RequiredFieldValidator></td></tr>

@@ -18,7 +18,7 @@
 <tr><td>身份证号：</td><td><asp:TextBox id="myIdcard" runat="server" /></td></tr>
 <tr><td>地址：</td><td><asp:TextBox id="myAddress" runat="server" />*
 <asp:RequiredFieldValidator id="myAddressR" runat="server" ControlToValidate="myAddress" ErrorMessage="请填写地址">*</asp:RequiredFieldValidator></td></tr>
-<tr><td>邮编：</td><td><asp:TextBox id="myMail" runat="server" MaxLength="6" />*
+<tr><td>邮编：</td><td><asp:TextBox id="myMail" runat="server" />*
 <asp:RequiredFieldValidator id="myMailR" runat="server" ControlToValidate="myMail" ErrorMessage="请填写邮编">*</asp:RequiredFieldValidator></td></tr>
 <tr><td>电话：</td><td><asp:TextBox id="myTell" runat="server" />*
 <asp:RequiredFieldValidator id="myTellR" runat="server" ControlToValidate="myTell" ErrorMessage="请填写电话">*</asp:RequiredFieldValidator></td></tr>

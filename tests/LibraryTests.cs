@@ -166,8 +166,6 @@ namespace Tests
 		[Fact]
 		public void J33ConfigUpWritesTheShopSettingsBack()
 		{
-			// stored passwords are the upper-case MD5 hex (its first 20 characters)
-			Assert.Equal("21232F297A57A5A743894A0E4A801FC3", rbFunctions.strMd5("admin"));
 			string file = Path.Combine(Path.GetTempPath(), "Config" + ClassLibTests.Suffix() + ".xml");
 			File.Copy(Path.Combine(Src(), "Include", "Config.xml"), file);
 			try

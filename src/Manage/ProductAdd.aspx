@@ -6,9 +6,9 @@
 <form id="Form1" method="post" enctype="multipart/form-data" runat="server">
 当前类别：<asp:Label id="thistype" runat="server" />
 <asp:Table id="ClassList" runat="server" />
-<p>商品名称：<asp:TextBox id="myName" runat="server" MaxLength="100" /></p>
-<p>型号：<asp:TextBox id="myCards" runat="server" MaxLength="100" /></p>
-<p>单位：<asp:TextBox id="myUnit" runat="server" MaxLength="50" /></p>
+<p>商品名称：<asp:TextBox id="myName" runat="server" /></p>
+<p>型号：<asp:TextBox id="myCards" runat="server" /></p>
+<p>单位：<asp:TextBox id="myUnit" runat="server" /></p>
 <p>市场价：<asp:TextBox id="myPrice" runat="server" />
 会员价：<asp:TextBox id="myUserPrice" runat="server" />
 VIP价：<asp:TextBox id="myVipPrice" runat="server" /></p>
