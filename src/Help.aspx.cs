@@ -47,7 +47,7 @@ namespace SeltaTo
 				string s1=Server.MapPath("Include/Info.xml");
 				TableRow myRow=new TableRow();
 				TableCell myCell=new TableCell();
-                string strHelp = Request.QueryString["Help"].ToString();
+                string strHelp = Request.QueryString["Help"] + "";
                 object helpIndex = _Help_Appliation.m_StrIndex[ strHelp ];
                 if ( helpIndex != null )
                 {

@@ -154,8 +154,8 @@ namespace SeltaTo
 			for (int i=0;i<myds.Tables[0].Rows.Count;i++)
 			{
 				myrow=new TableRow();
-                mycell.Style.Add("valign", "top");
 				mycell=new TableCell();
+                mycell.Style.Add("valign", "top");
 				mycell.Controls.Add(new LiteralControl("<TABLE ' cellSpacing='0' ' cellPadding='0'  width='100%'	border='0' >				<TR>					<TD width='70%' align=Left height=20 valign=center> · <A href='NewsContent.aspx?NewsId="+myds.Tables[0].Rows[i]["RBNewsId"] + "' target='_blank'>" +myds.Tables[0].Rows[i]["RBNewsTitle"].ToString() +"</a></TD>					<TD width='30%'align=right ><font color='#cccccc'>(" + System.Convert.ToDateTime(myds.Tables[0].Rows[i]["RBNewsTime"]).ToString("d") +")</FONT></TD>					</TD>				</TR>			</TABLE>"));
 
 				myrow.Cells.Add(mycell);

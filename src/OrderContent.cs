@@ -150,11 +150,10 @@ namespace SeltaTo
 		private void Button4_Click(object sender, System.EventArgs e)
 		{
 			string OrderId="";
-			OrderId+=DateTime.Now.ToString();
+			OrderId+=DateTime.Now.ToString("yyMMddHHmmss")+Session["UserId"].ToString();
 			OrderId=OrderId.Replace("-","");
 			OrderId=OrderId.Replace(" ","");
 			OrderId=OrderId.Replace(":","");
-			OrderId=OrderId.Replace("/","");
 			OrderId=OrderId.Replace("PM","");
 			OrderId=OrderId.Replace("AM","");
 			OrderId=OrderId.Replace("上午","");

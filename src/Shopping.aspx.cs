@@ -24,7 +24,7 @@ namespace SeltaTo
 		{
 			if(Session["UserId"].ToString() == "" || Session["UserIsView"].ToString() == "0")
 				Response.Redirect("User.aspx");
-            		myProductId = int.Parse(Request.QueryString["ProductId"]);
+            		myProductId = System.Convert.ToInt32(Request.QueryString["ProductId"]);
 			DataBase();
 			if(!this.IsPostBack)
 			{

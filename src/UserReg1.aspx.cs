@@ -97,7 +97,7 @@ namespace SeltaTo
 				int i = myUser.Add(myList);
 				if(i == 0)
 					Response.Write("<script>alert('操作成功！'); location.href='User.aspx';</script>");
-				else if(myUser.Add(myList) == 1)
+				else if(i == 1)
 					Response.Write("<script>alert('用户名已被注册！')</script>");
 				else
 					Response.Write("<script>alert('操作失败！')</script>");

@@ -87,6 +87,8 @@ namespace Tests
 			site.PostBack(Regex.Match(site.Html, "__doPostBack\\((?:'|&#39;)([^'&]*)").Groups[1].Value, "");
 			Assert.Equal(new[] { "乙" + tag + "|1|50|50|删除", "甲" + tag + "|1|80|80|删除" }, Rows(site.Html, tag));
 			Assert.Equal("2|2|130", Label(site.Html, "Num1") + "|" + Label(site.Html, "Num2") + "|" + Label(site.Html, "Num3"));
+			site.Get("Shopping.aspx");
+			Assert.Equal("2|2|130", Label(site.Html, "Num1") + "|" + Label(site.Html, "Num2") + "|" + Label(site.Html, "Num3"));
 
 			site.Post(None, "ImageButton2");
 			Assert.Empty(Rows(site.Html, tag));
@@ -132,6 +134,33 @@ namespace Tests
 			order.Del(id.ToString());
 			new rbProduct().Del(a);
 			new rbProduct().Del(b);
+		}
+
+		[Fact]
+		public void TwoMembersCheckingOutInTheSameSecondGetAnOrderEach()
+		{
+			string tag = Tag();
+			int a = NewProduct("丙" + tag, 30, 20);
+			var sites = new[] { "甲" + tag, "乙" + tag }.Select(name =>
+			{
+				NewMember(name);
+				var site = Login(name);
+				site.Get("Shopping.aspx?ProductId=" + a);
+				site.Post(None, "ImageButton3");
+				site.Post(None, "Button2");
+				site.Post(None, "Button2");
+				return site;
+			}).ToArray();
+			System.Threading.Thread.Sleep(1000 - DateTime.Now.Millisecond);
+			var posts = sites.Select(site => new System.Threading.Thread(() => site.Post(None, "Button4"))).ToArray();
+			foreach (var post in posts) post.Start();
+			foreach (var post in posts) post.Join();
+			foreach (var site in sites)
+			{
+				Assert.Contains("OrderContent1.aspx", site.Url.AbsolutePath);
+				new rbOrder().Del(Regex.Match(site.Url.Query, "OrderId=(\\d+)").Groups[1].Value);
+			}
+			new rbProduct().Del(a);
 		}
 
 		[Fact]

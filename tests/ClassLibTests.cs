@@ -58,5 +58,15 @@ namespace Tests
 				o.Del(orderId.ToString());
 			}
 		}
+
+		[Fact]
+		public void HtmlEncodeEscapesTagsAndDecodeGivesTheTextBack()
+		{
+			string html = "<b>A&B</b>", text = "&lt;b&gt;A&amp;B&lt;/b&gt;";
+			Assert.Equal(text, rbFunctions.strEncode(html));
+			Assert.Equal(html, rbFunctions.strDncode(text));
+			Assert.Equal(text, rbFunctions.sblEncode(new System.Text.StringBuilder(html)).ToString());
+			Assert.Equal(html, rbFunctions.sblDncode(new System.Text.StringBuilder(text)).ToString());
+		}
 	}
 }

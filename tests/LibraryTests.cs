@@ -51,8 +51,10 @@ namespace Tests
 				Assert.Equal(kid, kids.Rows[0]["RBShopClassId"]);
 				Assert.Equal(id + "|" + kid + "|", kids.Rows[0]["RBShopClassOrder"]);
 				Assert.Equal(name, c.SelectById(id).Tables[0].Rows[0]["RBShopClassName"]);
-				// its own name counts as taken: nothing changes
-				Assert.Equal(1, c.Update(name, 5, id));
+				// keeping its own name changes the sort alone; another category's name is refused
+				Assert.Equal(0, c.Update(name, 3, id));
+				Assert.Equal(3, c.SelectById(id).Tables[0].Rows[0]["RBShopClassSourt"]);
+				Assert.Equal(1, c.Update(name + "电视|", 5, id));
 				Assert.Equal(0, c.Update("电器" + s + "|", 5, id));
 				Assert.Equal(0, c.UpdataByOrder("9|" + id + "|", id));
 				c.Init(id);

@@ -84,7 +84,8 @@ namespace Tests
 		{
 			var name = "om" + DateTime.Now.Ticks % 1000000000000;
 			int uid = NewUser(name);
-			long id = NewOrder(uid, 0);
+			long id = NewOrder(uid, 0), old = id + 1;
+			var extra = new List<long>();
 			try
 			{
 				var site = new Site();
@@ -95,9 +96,23 @@ namespace Tests
 				Assert.Contains("操作成功", site.Html);
 				Assert.DoesNotContain("OrderId=" + id, site.Html);
 				Assert.False(OrderExists(id));
+
+				// the only order on the last page: once it is deleted the page before it is shown
+				new rbOrder().Add(new ArrayList { old, uid, 0, "送货上门", "银行汇款", 1, "", new DateTime(2000, 1, 1) });
+				int count = new rbOrder().SleAll().Tables[0].Rows.Count;
+				for (int i = count; i < 21 || i % 20 != 1; i++)
+					extra.Add(NewOrder(uid, 0));
+				site.Get("Manage/OrderManage.aspx");
+				site.PostBack(Regex.Match(WebUtility.HtmlDecode(site.Html), "__doPostBack\\('([^']*)',''\\)\">" + (count + extra.Count + 19) / 20 + "<").Groups[1].Value, "");
+				site.PostBack(DeleteTarget(site.Html, "OrderId=" + old), "");
+				Assert.False(OrderExists(old));
+				Assert.Equal(20, Regex.Matches(site.Html, ">删除<").Count);
 			}
 			finally
 			{
+				foreach (var e in extra)
+					new rbOrder().Del(e.ToString());
+				new rbOrder().Del(old.ToString());
 				new rbOrder().Del(id.ToString());
 				new rbUser().Del(uid);
 			}
@@ -180,6 +195,8 @@ namespace Tests
 				var none = Tuple.Create("Pic", "", new byte[0]);
 				Assert.Contains("请选择商品类别", PostMultipart("Manage/ProductAdd.aspx?ClassId=0", values, "Button1", pic, bigPic));
 				Assert.Contains("你没有选择商品图片", PostMultipart("Manage/ProductAdd.aspx?ClassId=" + classId, values, "Button1", none, bigPic));
+				Assert.Contains("商品图片只能是", PostMultipart("Manage/ProductAdd.aspx?ClassId=" + classId, values, "Button1", Tuple.Create("Pic", "a.txt", small), bigPic));
+				Assert.Empty(new rbProduct().SleAll().Tables[0].Select("RBProductName='商品" + name + "'"));
 				Assert.Contains("操作成功", PostMultipart("Manage/ProductAdd.aspx?ClassId=" + classId, values, "Button1", pic, bigPic));
 				rows = new rbProduct().SleAll().Tables[0].Select("RBProductName='商品" + name + "'");
 				Assert.Single(rows);

@@ -17,28 +17,28 @@ namespace SeltaTo.ClassLib
 		//将HTML元素装为字符串
 		public static string strEncode(String str)
 		{
-			str=str.Replace("&","&amp");
+			str=str.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;");
 			return str;
 		}
 
 		//将HTML元素装为字符串
 		public static System.Text.StringBuilder sblEncode(System.Text.StringBuilder sbl)
 		{
-			sbl.Replace("&","&amp");
+			sbl.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;");
 			return sbl;
 		}
 
-		//将HTML元素装为字符串
+		//将字符串还原为HTML元素
 		public static String strDncode(String str)
 		{
-			str=str.Replace("&","&amp");
+			str=str.Replace("&lt;","<").Replace("&gt;",">").Replace("&amp;","&");
 			return str;
 		}
 
-		//将HTML元素装为字符串
+		//将字符串还原为HTML元素
 		public static System.Text.StringBuilder sblDncode(System.Text.StringBuilder sbl)
 		{
-			sbl.Replace("&","&amp");
+			sbl.Replace("&lt;","<").Replace("&gt;",">").Replace("&amp;","&");
 			return sbl;
 		}
 		//MD5

@@ -410,9 +410,10 @@ namespace SeltaTo.ClassLib
 			// Sourt and Id are ints concatenated into the text; Name is bound as @Name below.
 			string updateSql="update  RBShopClass set  RBShopClassName=@Name,RBShopClassSourt="+Sourt+"  where RBShopClassId="+Id+"";
 			strSql=updateSql;
-			// Keeping the current name counts as a duplicate, since IfExist finds the category
-			// itself; such a call returns 1 and changes nothing, not even the sort value.
-			if(!IfExist(Name))
+			// Keeping the category's own current name is no duplicate, so the sort value can change
+			// alone.
+			DataTable myOld=SelectById(Id).Tables[0];
+			if(!IfExist(Name) || myOld.Rows.Count>0 && (string)myOld.Rows[0]["RBShopClassName"]==Name)
 			{
 				SqlConnection myConnection=new SqlConnection(strConn);
 				SqlCommand myUp=new SqlCommand(updateSql,myConnection);

@@ -72,6 +72,8 @@ namespace SeltaTo.Manage
 		{
 			if(myOrder.Del(System.Convert.ToString(myData.DataKeys[e.Item.ItemIndex]))==0)
 			{
+				if(myData.Items.Count==1 && myData.CurrentPageIndex>0)
+					myData.CurrentPageIndex--;
 				DataBase();
 				Response.Write("<script>alert('操作成功！')</script>");
 			}

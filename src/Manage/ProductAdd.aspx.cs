@@ -37,6 +37,7 @@ namespace SeltaTo.Manage
 		
 		private int myLevel=0;
 		private int myClassId=0;
+		private string[] myPicTypes={".gif",".jpg",".jpeg",".png",".bmp"};
 		protected System.Web.UI.WebControls.Label thistype;
 		protected System.Web.UI.WebControls.Table ClassList;
 		protected System.Web.UI.WebControls.Button Button2;
@@ -186,6 +187,10 @@ namespace SeltaTo.Manage
 				if(Pic.PostedFile.ContentLength==0 || BigPic.PostedFile.ContentLength==0)
 				{
 					Response.Write("<script>alert('你没有选择商品图片!')</script>");
+				}
+				else if(Array.IndexOf(myPicTypes,System.IO.Path.GetExtension(Pic.PostedFile.FileName).ToLower())<0 || Array.IndexOf(myPicTypes,System.IO.Path.GetExtension(BigPic.PostedFile.FileName).ToLower())<0)
+				{
+					Response.Write("<script>alert('商品图片只能是gif、jpg、png或bmp文件!')</script>");
 				}
 				else
 				{

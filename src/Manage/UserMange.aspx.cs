@@ -64,6 +64,8 @@ namespace SeltaTo.Manage
 		{
 			if(myUser.Del(Convert.ToInt32(myData.DataKeys[e.Item.ItemIndex]))==0)
 			{
+				if(myData.Items.Count==1 && myData.CurrentPageIndex>0)
+					myData.CurrentPageIndex--;
 				DataBase();
 				Response.Write("<script>alert('操作成功！')</script>");
 			}
