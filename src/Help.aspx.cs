@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Web;
 using System.Web.UI;
 
@@ -20,24 +19,6 @@ namespace SeltaTo
 	
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-            //从墙外的求求变量修改成字典匹配方式
-            if ( _Help_Appliation.m_StrIndex == null )
-            {
-                Hashtable hashHelp = new Hashtable(20, 0.5f);
-                hashHelp.Add("flow",   0);
-                hashHelp.Add("send",   1);
-                hashHelp.Add("pay",    2);
-                hashHelp.Add("trade",  3);
-                hashHelp.Add("cent",   4);
-                hashHelp.Add("vip",    5);
-                hashHelp.Add("safety", 6);
-                hashHelp.Add("serve",  7);
-                hashHelp.Add("law",    8);
-                hashHelp.Add("problem", 9);
-                _Help_Appliation.m_StrIndex = hashHelp;
-            }
- 
-
 			if(!this.Page.IsPostBack)
 			{
 				string s=Server.MapPath("Include/Config.xml");
@@ -48,64 +29,60 @@ namespace SeltaTo
 				TableRow myRow=new TableRow();
 				TableCell myCell=new TableCell();
                 string strHelp = Request.QueryString["Help"] + "";
-                object helpIndex = _Help_Appliation.m_StrIndex[ strHelp ];
-                if ( helpIndex != null )
+                switch ( strHelp )
                 {
-                    switch ( (int)helpIndex )
-                    {
-                        case 0:
-                            myName.Text = "购物流程";
-                            mySystemInfo.GetFlow(s1);
-                            myCell.Text = mySystemInfo.rbFlow; ;
-                            break;
-                        case 1:
-                            myName.Text = "送货方式";
-                            mySystemInfo.GetSend(s1);
-                            myCell.Text = mySystemInfo.rbSend;
-                            break;
-                        case 2:
-                            myName.Text = "支付手段";
-                            mySystemInfo.GetPay(s1);
-                            myCell.Text = mySystemInfo.rbPay;
-                            break;
-                        case 3:
-                            myName.Text = "交易说明";
-                            mySystemInfo.GetTrade(s1);
-                            myCell.Text = mySystemInfo.rbTrade;
-                            break;
-                        case 4:
-                            myName.Text = "积分奖励";
-                            mySystemInfo.GetCent(s1);
-                            myCell.Text = mySystemInfo.rbCent;
-                            break;
-                        case 5:
-                            myName.Text = "VIP特惠";
-                            mySystemInfo.GetVip(s1);
-                            myCell.Text = mySystemInfo.rbVip;
-                            break;
-                        case 6:
-                            myName.Text = "安全常识";
-                            mySystemInfo.GetSafety(s1);
-                            myCell.Text = mySystemInfo.rbSafety;
-                            break;
-                        case 7:
-                            myName.Text = "售后服务";
-                            mySystemInfo.GetServe(s1);
-                            myCell.Text = mySystemInfo.rbServe;
-                            break;
-                        case 8:
-                            myName.Text = "法律声明";
-                            mySystemInfo.GetLaw(s1);
-                            myCell.Text = mySystemInfo.rbLaw;
-                            break;
-                        case 9:
-                            myName.Text = "常见问题";
-                            mySystemInfo.GetProblem(s1);
-                            myCell.Text = mySystemInfo.rbProblem;
-                            break;
-                        default:
-                            break;
-                    }
+                    case "flow":
+                        myName.Text = "购物流程";
+                        mySystemInfo.GetFlow(s1);
+                        myCell.Text = mySystemInfo.rbFlow;
+                        break;
+                    case "send":
+                        myName.Text = "送货方式";
+                        mySystemInfo.GetSend(s1);
+                        myCell.Text = mySystemInfo.rbSend;
+                        break;
+                    case "pay":
+                        myName.Text = "支付手段";
+                        mySystemInfo.GetPay(s1);
+                        myCell.Text = mySystemInfo.rbPay;
+                        break;
+                    case "trade":
+                        myName.Text = "交易说明";
+                        mySystemInfo.GetTrade(s1);
+                        myCell.Text = mySystemInfo.rbTrade;
+                        break;
+                    case "cent":
+                        myName.Text = "积分奖励";
+                        mySystemInfo.GetCent(s1);
+                        myCell.Text = mySystemInfo.rbCent;
+                        break;
+                    case "vip":
+                        myName.Text = "VIP特惠";
+                        mySystemInfo.GetVip(s1);
+                        myCell.Text = mySystemInfo.rbVip;
+                        break;
+                    case "safety":
+                        myName.Text = "安全常识";
+                        mySystemInfo.GetSafety(s1);
+                        myCell.Text = mySystemInfo.rbSafety;
+                        break;
+                    case "serve":
+                        myName.Text = "售后服务";
+                        mySystemInfo.GetServe(s1);
+                        myCell.Text = mySystemInfo.rbServe;
+                        break;
+                    case "law":
+                        myName.Text = "法律声明";
+                        mySystemInfo.GetLaw(s1);
+                        myCell.Text = mySystemInfo.rbLaw;
+                        break;
+                    case "problem":
+                        myName.Text = "常见问题";
+                        mySystemInfo.GetProblem(s1);
+                        myCell.Text = mySystemInfo.rbProblem;
+                        break;
+                    default:
+                        break;
                 }
 				myRow.Cells.Add(myCell);
 				myInfo.Rows.Add(myRow);
