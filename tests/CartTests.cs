@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Cart (J20), checkout (J21) and the member's order page (J22), through the started shop.
+	// Cart, checkout and the member's order page, through the started shop.
 	public class CartTests
 	{
 		static readonly Dictionary<string, string> None = new Dictionary<string, string>();

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Jobs J30-J34: ClassLib calls no page makes, called as a caller of SeltaTo.dll makes them.
+	// ClassLib calls no page makes, called as a caller of SeltaTo.dll makes them.
 	public class LibraryTests
 	{
 		static SqlParameter P(string name, object value)
@@ -34,7 +34,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30CategoriesAreAddedReadChangedAndDeleted()
+		public void CategoriesAreAddedReadChangedAndDeleted()
 		{
 			var c = new rbShopClass();
 			string s = ClassLibTests.Suffix(), name = "家电" + s + "|";
@@ -74,7 +74,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30SelectMaxIdGivesZeroOnAnEmptyTable()
+		public void SelectMaxIdGivesZeroOnAnEmptyTable()
 		{
 			// the table is shared: keep its rows, empty it, then put the same rows back with their ids
 			var saved = ClassLibTests.Sql("select * from RBShopClass");
@@ -94,7 +94,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31NewsLinksAndReviewsAreChangedAndDeleted()
+		public void NewsLinksAndReviewsAreChangedAndDeleted()
 		{
 			string s = ClassLibTests.Suffix();
 			var n = new rbNews();
@@ -135,7 +135,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J32ManagerLogsInReadsBackAndChangesPassword()
+		public void ManagerLogsInReadsBackAndChangesPassword()
 		{
 			// no procedure adds managers: the row is written here, the password hashed as strMd5 hashes it
 			// and sent as NVarChar(20), as the ClassLib sends it
@@ -166,7 +166,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J33ConfigUpWritesTheShopSettingsBack()
+		public void ConfigUpWritesTheShopSettingsBack()
 		{
 			string file = Path.Combine(Path.GetTempPath(), "Config" + ClassLibTests.Suffix() + ".xml");
 			File.Copy(Path.Combine(Src(), "Include", "Config.xml"), file);
@@ -187,7 +187,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J34ProductsOfACategoryAndItsChildrenFlagsAndDelete()
+		public void ProductsOfACategoryAndItsChildrenFlagsAndDelete()
 		{
 			string s = ClassLibTests.Suffix();
 			var c = new rbShopClass();
@@ -218,7 +218,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J34UserUpPassAndSleAllVip()
+		public void UserUpPassAndSleAllVip()
 		{
 			string s = ClassLibTests.Suffix();
 			int plain = ClassLibTests.AddMember("普通" + s, "old1"), vip = ClassLibTests.AddMember("贵宾" + s, "old2");

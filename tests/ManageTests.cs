@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Manage/ pages (J23-J29): orders, news, products, members, the VIP text, trial notices.
+	// Manage/ pages: orders, news, products, members, the VIP text, trial notices.
 	public class ManageTests
 	{
 		static string Src([CallerFilePath] string file = "")

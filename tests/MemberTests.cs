@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Member pages (J13-J19) on the started shop; each test makes its own members.
+	// Member pages on the started shop; each test makes its own members.
 	public class MemberTests
 	{
 		const string LoginError = "你的用户名或密码有错或你的帐号被注销";

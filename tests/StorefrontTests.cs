@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The storefront pages (jobs J1-J12), data made through the ClassLib as the shop's own code makes it.
+	// The storefront pages, data made through the ClassLib as the shop's own code makes it.
 	public class StorefrontTests
 	{
 		static readonly string Tag = DateTime.Now.Ticks.ToString();
