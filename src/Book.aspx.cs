@@ -66,13 +66,13 @@ namespace SeltaTo
 			if(Page.IsValid)
 			{
 				System.Collections.ArrayList pList=new System.Collections.ArrayList();
-				pList.Add((myBookKind.SelectedValue.Trim()).ToString());
-				pList.Add((myBookName.Text.Trim()).ToString());
-				pList.Add((myBookEmail.Text.Trim()).ToString());
-				pList.Add((myBookAddress.Text.Trim()).ToString());
-				pList.Add((myBookTell.Text.Trim()).ToString());
-				pList.Add((myBookTitle.Text.Trim()).ToString());
-				pList.Add((myBookInfo.Text.Trim()).ToString());
+				pList.Add(myBookKind.SelectedValue.Trim());
+				pList.Add(myBookName.Text.Trim());
+				pList.Add(myBookEmail.Text.Trim());
+				pList.Add(myBookAddress.Text.Trim());
+				pList.Add(myBookTell.Text.Trim());
+				pList.Add(myBookTitle.Text.Trim());
+				pList.Add(myBookInfo.Text.Trim());
 				pList.Add(DateTime.Now);
 				if(myBook.Add(pList)==0)
 				{

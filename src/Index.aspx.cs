@@ -57,15 +57,15 @@ namespace SeltaTo
                 myrow = new TableRow();
                 mycell = new TableCell();
                 mycell.Style.Add("valign", "top");
-                mycell.Controls.Add((new LiteralControl("<table width='100%' ><tr  height='20px'><td width='5'row rowspan=2 valign=top ><img src=images/icon_4x7_arrow.gif  border=0></td>")));
-                mycell.Controls.Add((new LiteralControl("<td width='100%' align=left valign=top ><a class='myLinkred' href='ProductClassList.aspx?ClassId=" + myds.Tables[0].Rows[i][0] + "'><b>" + myds.Tables[0].Rows[i]["RBShopClassName"].ToString().Split('|')[0] + "</b></a></td></tr><TR><TD valign=top>")));
+                mycell.Controls.Add(new LiteralControl("<table width='100%' ><tr  height='20px'><td width='5'row rowspan=2 valign=top ><img src=images/icon_4x7_arrow.gif  border=0></td>"));
+                mycell.Controls.Add(new LiteralControl("<td width='100%' align=left valign=top ><a class='myLinkred' href='ProductClassList.aspx?ClassId=" + myds.Tables[0].Rows[i][0] + "'><b>" + myds.Tables[0].Rows[i]["RBShopClassName"].ToString().Split('|')[0] + "</b></a></td></tr><TR><TD valign=top>"));
 				myds1=myShopClass.SelectByParent(System.Convert.ToInt32(myds.Tables[0].Rows[i][0]));
 				for (int j=0;j<myds1.Tables[0].Rows.Count;j++)
 				{
-                    mycell.Controls.Add((new LiteralControl("<a class='myLinkBlack' href='ProductClassList.aspx?ClassId=" + myds1.Tables[0].Rows[j][0] + "'>" + myds1.Tables[0].Rows[j]["RBShopClassName"].ToString().Split('|')[1] + "</a> | ")));
+                    mycell.Controls.Add(new LiteralControl("<a class='myLinkBlack' href='ProductClassList.aspx?ClassId=" + myds1.Tables[0].Rows[j][0] + "'>" + myds1.Tables[0].Rows[j]["RBShopClassName"].ToString().Split('|')[1] + "</a> | "));
 
 				}
-                mycell.Controls.Add((new LiteralControl("</TD></TR></table>")));
+                mycell.Controls.Add(new LiteralControl("</TD></TR></table>"));
 
 				myrow.Cells.Add(mycell);
 				myPClass.Rows.Add(myrow);

@@ -53,7 +53,7 @@ namespace SeltaTo.ClassLib
 		{
 			try
 			{
-				Decimal deci=System.Convert.ToDecimal(str);
+				System.Convert.ToDecimal(str);
 				return true;
 			}
 			catch

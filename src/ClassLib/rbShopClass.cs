@@ -293,7 +293,7 @@ namespace SeltaTo.ClassLib
 			mySel.Parameters.Add(new SqlParameter("@Name",SqlDbType.VarChar,1000));
 			// A null name is sent as an empty string, so it is compared against empty names
 			// instead of matching nothing.
-			mySel.Parameters["@Name"].Value=(object)Name??"";
+			mySel.Parameters["@Name"].Value=Name??"";
 			try
 			{
 				myConnection.Open();
@@ -378,7 +378,7 @@ namespace SeltaTo.ClassLib
 			SqlConnection myConnection=new SqlConnection(strConn);
 			SqlCommand myUp=new SqlCommand(strSql,myConnection);
 			myUp.Parameters.Add(new SqlParameter("@Order",SqlDbType.VarChar,100));
-			myUp.Parameters["@Order"].Value=(object)Order??"";
+			myUp.Parameters["@Order"].Value=Order??"";
 			try
 			{
 				myConnection.Open();
@@ -418,7 +418,7 @@ namespace SeltaTo.ClassLib
 				SqlConnection myConnection=new SqlConnection(strConn);
 				SqlCommand myUp=new SqlCommand(updateSql,myConnection);
 				myUp.Parameters.Add(new SqlParameter("@Name",SqlDbType.VarChar,1000));
-				myUp.Parameters["@Name"].Value=(object)Name??"";
+				myUp.Parameters["@Name"].Value=Name??"";
 				try
 				{
 					myConnection.Open();

@@ -133,7 +133,7 @@ namespace SeltaTo.Manage
 			{
 				System.Collections.ArrayList myA=new System.Collections.ArrayList();
 				myA.Add(System.Convert.ToInt64(Request.QueryString["OrderId"].ToString()));
-				myA.Add(System.Convert.ToInt32(2));
+				myA.Add(2);
 				if(myOrder.OrderUpStatus(myA)==0){Response.Write("<script>alert('操作成功！')</script>");}
 				else{Response.Write("<script>alert('操作失败！')</script>");}
 			}
@@ -141,7 +141,7 @@ namespace SeltaTo.Manage
 			{
 				System.Collections.ArrayList myA=new System.Collections.ArrayList();
 				myA.Add(System.Convert.ToInt64(Request.QueryString["OrderId"].ToString()));
-				myA.Add(System.Convert.ToInt32(3));
+				myA.Add(3);
 				if(myOrder.OrderUpStatus(myA)==0){Response.Write("<script>alert('操作成功！')</script>");}
 				else{Response.Write("<script>alert('操作失败！')</script>");}
 			}

@@ -87,7 +87,7 @@ namespace SeltaTo.Manage
 					TableCell tc=new TableCell();
 
 					string ssss=Ds.Tables[0].Rows[i][2].ToString();
-					string LevelClassName=ssss.Split('|')[System.Convert.ToInt32(myLevel)];
+					string LevelClassName=ssss.Split('|')[myLevel];
 
 					tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i][0]+"'>"+LevelClassName+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 					tr.Cells.Add(tc);
@@ -97,7 +97,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss2=Ds.Tables[0].Rows[i+1][2].ToString();
-						string LevelClassName2=ssss2.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName2=ssss2.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+1][0]+"'>"+LevelClassName2+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -108,7 +108,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss3=Ds.Tables[0].Rows[i+2][2].ToString();
-						string LevelClassName3=ssss3.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName3=ssss3.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+2][0]+"'>"+LevelClassName3+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -119,7 +119,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss4=Ds.Tables[0].Rows[i+3][2].ToString();
-						string LevelClassName4=ssss4.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName4=ssss4.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+3][0]+"'>"+LevelClassName4+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -130,7 +130,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss5=Ds.Tables[0].Rows[i+4][2].ToString();
-						string LevelClassName5=ssss5.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName5=ssss5.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+4][0]+"'>"+LevelClassName5+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -237,7 +237,7 @@ namespace SeltaTo.Manage
 						System.Collections.ArrayList al=new System.Collections.ArrayList();
 							
 						al.Add(myClassId);
-						al.Add((int)0);
+						al.Add(0);
 						al.Add(myName.Text.Trim());
 						al.Add(myCards.Text.Trim());
 						al.Add(myUnit.Text.Trim());
@@ -250,12 +250,12 @@ namespace SeltaTo.Manage
 						al.Add(myStack.Text.Trim());
 						al.Add(mySell.Text.Trim());
 
-						al.Add((int)0);
-						al.Add((int)0);
-						al.Add((int)0);
-						if(myIsNew.Checked){al.Add((int)1);}else{al.Add((int)0);}
-						if(myIsSpe.Checked){al.Add((int)1);}else{al.Add((int)0);}
-						if(myIsHot.Checked){al.Add((int)1);}else{al.Add((int)0);}
+						al.Add(0);
+						al.Add(0);
+						al.Add(0);
+						if(myIsNew.Checked){al.Add(1);}else{al.Add(0);}
+						if(myIsSpe.Checked){al.Add(1);}else{al.Add(0);}
+						if(myIsHot.Checked){al.Add(1);}else{al.Add(0);}
 						
 						al.Add(System.DateTime.Now);
 

@@ -77,7 +77,7 @@ namespace SeltaTo.Manage
 					TableCell tc=new TableCell();
 
 					string ssss=Ds.Tables[0].Rows[i][2].ToString();
-					string LevelClassName=ssss.Split('|')[System.Convert.ToInt32(myLevel)];
+					string LevelClassName=ssss.Split('|')[myLevel];
 
 					tc.Text="<a href='ProductManage.aspx?ClassId="+Ds.Tables[0].Rows[i][0]+"'>"+LevelClassName+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 					tr.Cells.Add(tc);
@@ -87,7 +87,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss2=Ds.Tables[0].Rows[i+1][2].ToString();
-						string LevelClassName2=ssss2.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName2=ssss2.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductManage.aspx?ClassId="+Ds.Tables[0].Rows[i+1][0]+"'>"+LevelClassName2+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -98,7 +98,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss3=Ds.Tables[0].Rows[i+2][2].ToString();
-						string LevelClassName3=ssss3.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName3=ssss3.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductManage.aspx?ClassId="+Ds.Tables[0].Rows[i+2][0]+"'>"+LevelClassName3+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -109,7 +109,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss4=Ds.Tables[0].Rows[i+3][2].ToString();
-						string LevelClassName4=ssss4.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName4=ssss4.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductManage.aspx?ClassId="+Ds.Tables[0].Rows[i+3][0]+"'>"+LevelClassName4+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -120,7 +120,7 @@ namespace SeltaTo.Manage
 						tc=new TableCell();
 
 						string ssss5=Ds.Tables[0].Rows[i+4][2].ToString();
-						string LevelClassName5=ssss5.Split('|')[System.Convert.ToInt32(myLevel)];
+						string LevelClassName5=ssss5.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductManage.aspx?ClassId="+Ds.Tables[0].Rows[i+4][0]+"'>"+LevelClassName5+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
