@@ -102,17 +102,17 @@ namespace SeltaTo
 				myrow=new TableRow();
 				myrow.Style.Add("class","table-xia");
 				mycell=new TableCell();
-				string XX="";
+				string myShortTitle="";
 				if(myds.Tables[0].Rows[i]["RBNewsTitle"].ToString().Length>100)
-					XX=myds.Tables[0].Rows[i]["RBNewsTitle"].ToString().Substring(0,100)+" …";
+					myShortTitle=myds.Tables[0].Rows[i]["RBNewsTitle"].ToString().Substring(0,100)+" …";
 				else
-					XX=myds.Tables[0].Rows[i]["RBNewsTitle"].ToString();
+					myShortTitle=myds.Tables[0].Rows[i]["RBNewsTitle"].ToString();
 				mycell.Controls.Add(new LiteralControl(
 					"<TABLE   cellSpacing='0' cellPadding='0' width='100%' height='20' 	border='0'>"+
 					"	<TR>"+
 					"		<TD align='left' valign='middle'>"+
 					"<div class='table-xia'>   <img src='../images/top_low_bg.gif'>"+
-					"&nbsp;&nbsp;<a class='myLinkBlack'target='_blank'  href='" + "NewsContent.aspx?NewsId="+myds.Tables[0].Rows[i]["RBNewsId"] +"' >"+ XX+"<font color='#aaaaaa'>  ("+Convert.ToDateTime(myds.Tables[0].Rows[i]["RBNewsTime"].ToString()).ToShortDateString()+")</font></a>"+"<div>"+
+					"&nbsp;&nbsp;<a class='myLinkBlack'target='_blank'  href='" + "NewsContent.aspx?NewsId="+myds.Tables[0].Rows[i]["RBNewsId"] +"' >"+ myShortTitle+"<font color='#aaaaaa'>  ("+Convert.ToDateTime(myds.Tables[0].Rows[i]["RBNewsTime"].ToString()).ToShortDateString()+")</font></a>"+"<div>"+
 					"		</TD>"+
 					"	</TR></TABLE>"));
 				myrow.Cells.Add(mycell);

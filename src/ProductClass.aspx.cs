@@ -55,12 +55,12 @@ namespace SeltaTo
 						"			<TABLE ' cellSpacing='0' ' cellPadding='0' height='50' width='96%'"+
 						"	border='0' >"+
 						"				<TR>";
-					for(int myColumn=0;myColumn<myds1.Tables[0].Rows.Count;myColumn=myColumn+8)
+					for(int myRow=0;myRow<myds1.Tables[0].Rows.Count;myRow=myRow+8)
 					{
 						mycell.Text=mycell.Text+"<TR>";
-						for(int myRow=0;myRow<8 && myRow+myColumn<myds1.Tables[0].Rows.Count;myRow++)
+						for(int myColumn=0;myColumn<8 && myColumn+myRow<myds1.Tables[0].Rows.Count;myColumn++)
 						{
-							mycell.Text=mycell.Text+"<TD  heigh='20px'><div align=left valign=center heigth=30><a class='mylinkblack' href='ProductClassList.aspx?ClassId="+myds1.Tables[0].Rows[myColumn+myRow][0]+"'>"+myds1.Tables[0].Rows[myColumn+myRow]["RBShopClassName"].ToString().Split('|')[1]+"</a></div></TD>";
+							mycell.Text=mycell.Text+"<TD  heigh='20px'><div align=left valign=center heigth=30><a class='mylinkblack' href='ProductClassList.aspx?ClassId="+myds1.Tables[0].Rows[myRow+myColumn][0]+"'>"+myds1.Tables[0].Rows[myRow+myColumn]["RBShopClassName"].ToString().Split('|')[1]+"</a></div></TD>";
 						}
 						mycell.Text=mycell.Text+"</TR>";
 					}

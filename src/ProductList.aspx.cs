@@ -90,11 +90,11 @@ namespace SeltaTo
 					if(i+j>nEnd )
 						break;
 					mycell=new TableCell();
-					string myouny="";
+					string myShortInfo="";
 					if(myds.Tables[0].Rows[i+j]["RBProductInfo"].ToString().Length>20)
-						myouny=myds.Tables[0].Rows[i+j]["RBProductInfo"].ToString().Substring(0,20)+" …";
+						myShortInfo=myds.Tables[0].Rows[i+j]["RBProductInfo"].ToString().Substring(0,20)+" …";
 					else 
-						myouny=myds.Tables[0].Rows[i+j]["RBProductInfo"].ToString();
+						myShortInfo=myds.Tables[0].Rows[i+j]["RBProductInfo"].ToString();
 					mycell.Controls.Add(new LiteralControl("<TABLE  cellSpacing='1'class='table-xia' cellPadding='2' width='100%' border='0'>"+
 						"	<TR>"+
 						"		<TD width='15%' rowspan='4' align='center'><A href='Product.aspx?ProductId="+myds.Tables[0].Rows[i+j]["RBProductId"]+"' target='_blank'><IMG  width=80 height='80' "+
@@ -111,7 +111,7 @@ namespace SeltaTo
 						"	</TR>"+
 						"	<TR>"+
 						"		<TD>产品简述："+"</TD>"+
-						"		<TD>"+myouny+
+						"		<TD>"+myShortInfo+
 						"    [<A href='Product.aspx?ProductId="+myds.Tables[0].Rows[i+j]["RBProductId"]+"' target='_blank'><FONT color='#666666'>详细资料</FONT></A>]</TD>"+
 						"		<TD><A href='Favorite.aspx?ProductId="+myds.Tables[0].Rows[i+j]["RBProductId"]+"' target='_blank'><IMG height='20' src='../images/shoucang1.gif' width='65' border='0'></A></TD>"+
 						"	</TR></TABLE> "));

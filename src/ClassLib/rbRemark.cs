@@ -191,13 +191,13 @@ namespace SeltaTo.ClassLib
 			}
 		}
 		//-----------------------------------
-		public int DelByPId(int RemarkId)
+		public int DelByPId(int ProductId)
 		{
 			SqlConnection myConnection = new SqlConnection(strConn);
 			SqlCommand myCommand = new SqlCommand("RemarkDelByPId", myConnection);
 			myCommand.CommandType = CommandType.StoredProcedure;
 			myCommand.Parameters.Add(new SqlParameter("@ProductId", SqlDbType.Int));
-			myCommand.Parameters["@ProductId"].Value = RemarkId;
+			myCommand.Parameters["@ProductId"].Value = ProductId;
 			try
 			{
 				myConnection.Open();

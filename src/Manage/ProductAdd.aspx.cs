@@ -62,11 +62,11 @@ namespace SeltaTo.Manage
 				myShopClass.Init(myClassId);
 				myLevel=myShopClass.rbShopClassLevel;
 
-				string []ssType=myShopClass.rbShopClassName.Split('|');
-				string []ssType2=myShopClass.rbShopClassOrder.Split('|');
-				for(int i=0;i<=ssType.Length-1;i++)
+				string []myNames=myShopClass.rbShopClassName.Split('|');
+				string []myIds=myShopClass.rbShopClassOrder.Split('|');
+				for(int i=0;i<=myNames.Length-1;i++)
 				{
-					thistype.Text=thistype.Text+" >> <a class=XXArticleSort href='ProductAdd.aspx?ClassId="+ssType2[i]+"'>"+ssType[i]+"</a>";
+					thistype.Text=thistype.Text+" >> <a class=XXArticleSort href='ProductAdd.aspx?ClassId="+myIds[i]+"'>"+myNames[i]+"</a>";
 				}
 			}
 			else
@@ -86,8 +86,8 @@ namespace SeltaTo.Manage
 					TableRow tr=new TableRow();
 					TableCell tc=new TableCell();
 
-					string ssss=Ds.Tables[0].Rows[i][2].ToString();
-					string LevelClassName=ssss.Split('|')[myLevel];
+					string myClassName=Ds.Tables[0].Rows[i][2].ToString();
+					string LevelClassName=myClassName.Split('|')[myLevel];
 
 					tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i][0]+"'>"+LevelClassName+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 					tr.Cells.Add(tc);
@@ -96,8 +96,8 @@ namespace SeltaTo.Manage
 					{
 						tc=new TableCell();
 
-						string ssss2=Ds.Tables[0].Rows[i+1][2].ToString();
-						string LevelClassName2=ssss2.Split('|')[myLevel];
+						string myClassName2=Ds.Tables[0].Rows[i+1][2].ToString();
+						string LevelClassName2=myClassName2.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+1][0]+"'>"+LevelClassName2+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -107,8 +107,8 @@ namespace SeltaTo.Manage
 					{
 						tc=new TableCell();
 
-						string ssss3=Ds.Tables[0].Rows[i+2][2].ToString();
-						string LevelClassName3=ssss3.Split('|')[myLevel];
+						string myClassName3=Ds.Tables[0].Rows[i+2][2].ToString();
+						string LevelClassName3=myClassName3.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+2][0]+"'>"+LevelClassName3+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -118,8 +118,8 @@ namespace SeltaTo.Manage
 					{
 						tc=new TableCell();
 
-						string ssss4=Ds.Tables[0].Rows[i+3][2].ToString();
-						string LevelClassName4=ssss4.Split('|')[myLevel];
+						string myClassName4=Ds.Tables[0].Rows[i+3][2].ToString();
+						string LevelClassName4=myClassName4.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+3][0]+"'>"+LevelClassName4+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
@@ -129,8 +129,8 @@ namespace SeltaTo.Manage
 					{
 						tc=new TableCell();
 
-						string ssss5=Ds.Tables[0].Rows[i+4][2].ToString();
-						string LevelClassName5=ssss5.Split('|')[myLevel];
+						string myClassName5=Ds.Tables[0].Rows[i+4][2].ToString();
+						string LevelClassName5=myClassName5.Split('|')[myLevel];
 
 						tc.Text="<a href='ProductAdd.aspx?ClassId="+Ds.Tables[0].Rows[i+4][0]+"'>"+LevelClassName5+"</a>&nbsp;&nbsp;&nbsp;&nbsp;";
 						tr.Cells.Add(tc);
