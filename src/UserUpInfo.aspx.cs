@@ -93,8 +93,6 @@ namespace SeltaTo
 		{
 			if(this.IsValid)
 			{
-				DateTime dt = new DateTime();
-				dt = System.DateTime.Now;
 				ArrayList myList = new ArrayList();
 				myList.Add(System.Convert.ToInt32(Session["UserId"].ToString()));
 				myList.Add(myEmail.Text.Trim());

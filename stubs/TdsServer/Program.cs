@@ -11,14 +11,14 @@ using MySqlConnector;
 
 Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 int port = int.Parse(args[Array.IndexOf(args, "--port") + 1]);
-string my = args[Array.IndexOf(args, "--mysql") + 1];
+string mysqlConnStr = args[Array.IndexOf(args, "--mysql") + 1];
 var listener = new TcpListener(IPAddress.Loopback, port);
 listener.Start();
 Console.WriteLine($"TdsServer (stand-in for SQL Server) listening on 127.0.0.1:{port}");
 while (true)
 {
 	var client = listener.AcceptTcpClient();
-	new Thread(() => new Session(client, my).Run()) { IsBackground = true }.Start();
+	new Thread(() => new Session(client, mysqlConnStr).Run()) { IsBackground = true }.Start();
 }
 
 sealed class Session
@@ -26,7 +26,7 @@ sealed class Session
 	static readonly Encoding Uni = Encoding.Unicode, Ansi = Encoding.GetEncoding(936); // Chinese_PRC: code page 936
 	static readonly byte[] Coll = { 0x04, 0x08, 0xD0, 0x00, 0x00 };                     // LCID 0x0804, CI_AS, sort id 0
 	static readonly DateTime Epoch = new(1900, 1, 1);
-	enum K : byte { Int, Big, Dt, Str }
+	enum Kind : byte { Int, Big, Dt, Str }
 
 	readonly TcpClient tcp;
 	readonly NetworkStream ns;
@@ -259,24 +259,24 @@ sealed class Session
 	}
 
 	// ---- result sets: int, bigint and datetime columns, everything else as nvarchar(max) ----
-	K[] ColMeta(IReadOnlyList<DbColumn> cols)
+	Kind[] ColMeta(IReadOnlyList<DbColumn> cols)
 	{
-		var kinds = new K[cols.Count];
+		var kinds = new Kind[cols.Count];
 		w.Write((byte)0x81); w.Write((ushort)cols.Count);
 		for (int i = 0; i < cols.Count; i++)
 		{
 			var c = cols[i];
 			var t = c.DataType;
 			// computed BIGINT values (count(*), max(), ...) go back as int, as SQL Server returns them
-			K k = t == typeof(int) ? K.Int
-				: t == typeof(long) ? (string.IsNullOrEmpty(c.BaseTableName) ? K.Int : K.Big)
-				: t == typeof(DateTime) ? K.Dt : K.Str;
+			Kind k = t == typeof(int) ? Kind.Int
+				: t == typeof(long) ? (string.IsNullOrEmpty(c.BaseTableName) ? Kind.Int : Kind.Big)
+				: t == typeof(DateTime) ? Kind.Dt : Kind.Str;
 			w.Write(0); w.Write((ushort)1); // user type, flags: nullable
 			switch (k)
 			{
-				case K.Int or K.Big: w.Write((byte)0x26); w.Write((byte)(k == K.Int ? 4 : 8)); break;
-				case K.Dt: w.Write((byte)0x6F); w.Write((byte)8); break;
-				case K.Str: w.Write((byte)0xE7); w.Write((ushort)0xFFFF); w.Write(Coll); break;
+				case Kind.Int or Kind.Big: w.Write((byte)0x26); w.Write((byte)(k == Kind.Int ? 4 : 8)); break;
+				case Kind.Dt: w.Write((byte)0x6F); w.Write((byte)8); break;
+				case Kind.Str: w.Write((byte)0xE7); w.Write((ushort)0xFFFF); w.Write(Coll); break;
 			}
 			var name = Uni.GetBytes(c.ColumnName);
 			w.Write((byte)(name.Length / 2)); w.Write(name);
@@ -285,18 +285,18 @@ sealed class Session
 		return kinds;
 	}
 
-	void Value(K k, object v)
+	void Value(Kind k, object v)
 	{
 		if (v is DBNull)
 		{
-			if (k == K.Str) w.Write(ulong.MaxValue); else w.Write((byte)0);
+			if (k == Kind.Str) w.Write(ulong.MaxValue); else w.Write((byte)0);
 			return;
 		}
 		switch (k)
 		{
-			case K.Int: w.Write((byte)4); w.Write((int)Convert.ToInt64(v)); break;
-			case K.Big: w.Write((byte)8); w.Write((long)v); break;
-			case K.Dt:
+			case Kind.Int: w.Write((byte)4); w.Write((int)Convert.ToInt64(v)); break;
+			case Kind.Big: w.Write((byte)8); w.Write((long)v); break;
+			case Kind.Dt:
 				var d = (DateTime)v;
 				long ticks = (long)Math.Round(d.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond);
 				int days = (d.Date - Epoch).Days;
